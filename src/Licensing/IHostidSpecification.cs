@@ -1,0 +1,9 @@
+namespace VALROTOR
+{
+    using VALROTOR.FlexNet;
+
+    internal interface IHostidSpecification : IFeatureSpecification
+    {
+        HostidTypes HostidType { get; }
+    }
+}
