@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
+using VALROTOR.FlexNet;
 
 namespace VALROTOR
 {

@@ -1,0 +1,9 @@
+namespace VALROTOR
+{
+    /// <summary>
+    /// Base of every specification a feature can hold.
+    /// </summary>
+    public interface IFeatureSpecification
+    {
+    }
+}

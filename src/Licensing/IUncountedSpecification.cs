@@ -1,0 +1,9 @@
+namespace VALROTOR
+{
+    /// <summary>
+    /// Flexnet terms it as: Uncounted
+    /// </summary>
+    public interface IUncountedSpecification : IFeatureSpecification
+    {
+    }
+}
