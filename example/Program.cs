@@ -35,6 +35,7 @@ namespace VALROTOR.Example
                     Console.Write(e.Feature);
                 }
             }
+            Console.Write(ActivationUtility.Instance.TrustedStorageContents());
             return 0;
         }
     }

@@ -34,7 +34,7 @@ namespace VALROTOR
                 p.StartInfo.FileName = "sh";
                 p.StartInfo.Arguments = "install_fnp.sh ./FNPLicensingService";
                 p.StartInfo.RedirectStandardOutput = true;
-                p.StartInfo.WorkingDirectory = string.Format("{0}/bin/licensingService", "E:/conan/FlexNet/11.16.6.0-r7/buildsystem/stable/package/64b3811af3edc6aaf39cbe8954fba5f33effcf56");
+                p.StartInfo.WorkingDirectory = string.Format("{0}/bin/licensingService", CMakeConstants.ConanFlexNetRoot);
 
                 p.Start();
                 Console.WriteLine(p.StandardOutput.ReadToEnd());
