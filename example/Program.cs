@@ -1,5 +1,4 @@
 using System;
-using VALROTOR;
 using VALROTOR.FlexNet;
 
 namespace VALROTOR.Example

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
-using VALROTOR;
 using VALROTOR.FlexNet;
 using Xunit;
 

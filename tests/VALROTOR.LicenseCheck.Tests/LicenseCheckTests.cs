@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using VALROTOR;
 using VALROTOR.FlexNet;
 using Xunit;
 
