@@ -7,7 +7,6 @@
  * earns, FlexNet_BadCode at best, since it holds no vendor keys to verify a
  * signature. Its getters describe the line it matched.
  */
-#include <ctype.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
