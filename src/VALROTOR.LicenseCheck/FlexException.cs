@@ -238,8 +238,8 @@ namespace VALROTOR.FlexNet
             SupportedVersion = supportedVersion;
         }
 
-        internal FlexVersionNotSupportedException(Feature specs)
-            : base(ExceptionCode1, specs)
+        internal FlexVersionNotSupportedException(Feature specs, ReturnCodes returnCode)
+            : base(returnCode, specs)
         {
             SupportedVersion = Feature.Get<IVersionInfoSpecification>().Version;
         }
@@ -259,13 +259,16 @@ namespace VALROTOR.FlexNet
         /// <summary>
         /// Helper function to easyly instanciate a FlexException based on a feature.
         /// </summary>
-        private static FlexException CreateInstance(Type exceptionClass, Feature specs)
+        private static FlexException CreateInstance(Type exceptionClass, ReturnCodes returnCode, Feature specs)
         {
-            return exceptionClass.GetConstructor(
-                    System.Reflection.BindingFlags.NonPublic
+            var flags = System.Reflection.BindingFlags.NonPublic
                     | System.Reflection.BindingFlags.Instance
-                    | System.Reflection.BindingFlags.Public,
-                    null, new Type[] { typeof(Feature) }, null)
+                    | System.Reflection.BindingFlags.Public;
+            // a class registered under several codes takes the one it is raised for
+            var withCode = exceptionClass.GetConstructor(flags, null, new Type[] { typeof(Feature), typeof(ReturnCodes) }, null);
+            if (withCode != null)
+                return withCode.Invoke(new Object[] { specs, returnCode }) as FlexException;
+            return exceptionClass.GetConstructor(flags, null, new Type[] { typeof(Feature) }, null)
                 .Invoke(new Object[] { specs }) as FlexException;
         }
 
@@ -298,7 +301,7 @@ namespace VALROTOR.FlexNet
             try
             {
                 var exceptionClass = FlexException.GetExceptionClass(returnCode);
-                throw CreateInstance(exceptionClass, feature);
+                throw CreateInstance(exceptionClass, returnCode, feature);
             }
             catch (KeyNotFoundException)
             {

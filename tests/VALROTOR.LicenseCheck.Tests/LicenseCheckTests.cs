@@ -50,6 +50,9 @@ namespace VALROTOR.Tests
 
             var version = Assert.Throws<FlexVersionNotSupportedException>(() => LicenseCheck.CheckoutLicense("Demo", "2.1", 1));
             Assert.Equal("2.0", version.SupportedVersion);
+            var serverLongGone = Assert.Throws<FlexVersionNotSupportedException>(() => FlexExceptionFactory.RaiseExceptionOrWarning(ReturnCodes.FlexNet_ServerLongGone, version.Feature));
+            Assert.Equal("LM_SERVLONGGONE", serverLongGone.ErrorName);
+            Assert.Equal("Version not supported at server end.", serverLongGone.Message);
 
             var badCode = Assert.Throws<FlexException>(() => LicenseCheck.CheckoutLicense("Demo", "2.0.0", 1));
             Assert.Equal("LM_BADCODE", badCode.ErrorName);
