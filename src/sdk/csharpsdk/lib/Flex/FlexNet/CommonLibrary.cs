@@ -14,7 +14,7 @@ namespace VALROTOR.FlexNet
         private bool disposed = false;
         public IntPtr Handle { get { return _handle; } set { _handle = value; } }
 
-        [System.Runtime.InteropServices.UnmanagedFunctionPointer(System.Runtime.InteropServices.CallingConvention.Cdecl)]
+        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate uint StatusCallback(IntPtr userData, uint oldStatus, uint newStatus);
 
         [DllImport(NativeLibrary.Name, CallingConvention = CallingConvention.Cdecl, CharSet = CharSet.Ansi, EntryPoint = "VALROTOR_ACT_flxActCommonLibraryInit")]
@@ -59,7 +59,7 @@ namespace VALROTOR.FlexNet
         static CommonLibrary()
         {
             // Make sure the static constructor of NativeLibrary is called so paths get set.
-            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(VALROTOR.NativeLibrary).TypeHandle);
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NativeLibrary).TypeHandle);
         }
         public static CommonLibrary CreateApplicationLibrary()
         {
@@ -78,7 +78,7 @@ namespace VALROTOR.FlexNet
         {
             ActivationError error;
             if (VALROTOR_ACT_flxActCommonHandleOpen(out IntPtr handle, activationMode, out error) == FlexFalse)
-                throw new OpenHandleException(VALROTOR.FlexNet.CommonLibrary.GetDescriptionForEnum(error.majorError));
+                throw new OpenHandleException(GetDescriptionForEnum(error.majorError));
             this.Handle = handle;
         }
         public void CloseHandle()
@@ -95,7 +95,7 @@ namespace VALROTOR.FlexNet
           ref uint TotalFRCount)
         {
             uint res = VALROTOR_ACT_flxActCommonGetFRCountFromServerTS(this.Handle, EntitlementID, ProductID, LicenseServer, out TrustedFRCount, out TotalFRCount);
-            if (res != VALROTOR.FlexNet.CommonLibrary.FlexTrue)
+            if (res != FlexTrue)
                 throw new GetFRCountFromServerTSException(this.GetLastErrorDescription());
             return res;
         }
@@ -109,7 +109,7 @@ namespace VALROTOR.FlexNet
 
         public string GetLastErrorDescription()
         {
-            return VALROTOR.FlexNet.CommonLibrary.GetDescriptionForEnum(this.GetLastError().majorError);
+            return GetDescriptionForEnum(this.GetLastError().majorError);
         }
 
         public string GetLastOperationsErrorDescription()
@@ -119,8 +119,8 @@ namespace VALROTOR.FlexNet
 
         public static string GetDescriptionForEnum(Enum value)
         {
-            FieldInfo field = value.GetType().GetField(((object)value).ToString());
-            if (field == (FieldInfo)null)
+            FieldInfo field = value.GetType().GetField(value.ToString());
+            if (field == null)
                 return "Unknown Error";
             DescriptionAttribute[] customAttributes = (DescriptionAttribute[])field.GetCustomAttributes(typeof(DescriptionAttribute), false);
             if (customAttributes.Length == 0)
@@ -130,21 +130,18 @@ namespace VALROTOR.FlexNet
 
         public void SetActivationServer(string serverAddress)
         {
-            if (VALROTOR_ACT_flxActCommonHandleSetRemoteServer(this.Handle, serverAddress) == VALROTOR.FlexNet.CommonLibrary.FlexFalse)
+            if (VALROTOR_ACT_flxActCommonHandleSetRemoteServer(this.Handle, serverAddress) == FlexFalse)
                 throw new SetServerException(this.GetLastErrorDescription());
         }
 
         public string GetActivationServer()
         {
-            IntPtr pStr = VALROTOR_ACT_flxActCommonHandleGetRemoteServer(this.Handle);
-            var targetServer = Marshal.PtrToStringAnsi(pStr);
-            return targetServer;
+            return Marshal.PtrToStringAnsi(VALROTOR_ACT_flxActCommonHandleGetRemoteServer(this.Handle));
         }
 
         public void SetCommunicationType(CommunicationTypes communicationType)
         {
-            var i = VALROTOR_ACT_flxActCommonHandleSetCommType(this.Handle, communicationType);
-            if (i == VALROTOR.FlexNet.CommonLibrary.FlexFalse)
+            if (VALROTOR_ACT_flxActCommonHandleSetCommType(this.Handle, communicationType) == FlexFalse)
                 throw new SetCommunicationTypeException(this.GetLastErrorDescription());
         }
 
@@ -183,10 +180,10 @@ namespace VALROTOR.FlexNet
         public static string CompanyName()
         {
             object[] customAttributes;
-            Assembly entryAssembly = Assembly.GetExecutingAssembly();
+            Assembly executingAssembly = Assembly.GetExecutingAssembly();
 
-            if (entryAssembly == null) { return string.Empty; }
-            customAttributes = entryAssembly.GetCustomAttributes(typeof(AssemblyCompanyAttribute), false);
+            if (executingAssembly == null) { return string.Empty; }
+            customAttributes = executingAssembly.GetCustomAttributes(typeof(AssemblyCompanyAttribute), false);
             if ((customAttributes != null) && (customAttributes.Length > 0))
             {
                 return ((AssemblyCompanyAttribute)customAttributes[0]).Company;
