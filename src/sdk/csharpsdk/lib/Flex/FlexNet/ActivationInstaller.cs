@@ -30,10 +30,10 @@ namespace VALROTOR.FlexNet
 
         public static void Install()
         {
-            bool success = ActivationServiceInstaller.fnpActSvcInstallWin("asglmd", "asglmd-applications") == Success;
-            var code = (ActivationServiceInstaller.InstallationCodes)ActivationServiceInstaller.fnpActSvcGetLastErrorWin();
+            bool success = fnpActSvcInstallWin("asglmd", "asglmd-applications") == Success;
+            var code = (InstallationCodes)fnpActSvcGetLastErrorWin();
 
-            if (success == false && (int)code < 2001)
+            if (success == false && code < InstallationCodes.Upgraded)
             {
                 throw new InstallError(code.GetDescription());
             }
@@ -50,8 +50,8 @@ namespace VALROTOR.FlexNet
 
         public static void UnInstall()
         {
-            bool success = ActivationServiceInstaller.fnpActSvcUninstallWin("asglmd", "asglmd-applications") == Success;
-            InstallationCodes code = (ActivationServiceInstaller.InstallationCodes)ActivationServiceInstaller.fnpActSvcGetLastErrorWin();
+            bool success = fnpActSvcUninstallWin("asglmd", "asglmd-applications") == Success;
+            InstallationCodes code = (InstallationCodes)fnpActSvcGetLastErrorWin();
             if (success == false)
             {
                 throw new InstallError(code.GetDescription());
