@@ -157,7 +157,7 @@ namespace VALROTOR.FlexNet
             }
 
             FulfillmentTypes fulfillmentType = GetFulfillmentType();
-            if ((uint)fulfillmentType > 7) // Not in the FulfillmentTypes enum
+            if (fulfillmentType > FulfillmentTypes.publisherOverdraftActivation) // Not in the FulfillmentTypes enum
             {
                 fulfillmentType = FulfillmentTypes.unknown;
             }
