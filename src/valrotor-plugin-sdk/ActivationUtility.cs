@@ -100,8 +100,8 @@ namespace VALROTOR
         private void ForEachProductSpecification(Action<FlexNet.ProductLicenseSpecification> action)
         {
             FlexNet.LicenseSpecification licSpec = GetLicenseSpecifications(false);
-            uint maxi = licSpec.GetNumberProducts();
-            for (int i = 0; i < maxi; i++)
+            uint productCount = licSpec.GetNumberProducts();
+            for (int i = 0; i < productCount; i++)
             {
                 var productSpec = licSpec.GetProduct(i);
                 action(productSpec);

@@ -355,10 +355,10 @@ namespace VALROTOR
             s_internalLicenseFlexJob = null;
             s_internalLicenseStrings = new List<string>();
 
-            var licencePath = Environment.GetEnvironmentVariable("LM_LICENSE_DEBUG");
-            if (!string.IsNullOrEmpty(licencePath))
+            var licenseDebugPath = Environment.GetEnvironmentVariable("LM_LICENSE_DEBUG");
+            if (!string.IsNullOrEmpty(licenseDebugPath))
             {
-                LicenseDebugPath = licencePath;                
+                LicenseDebugPath = licenseDebugPath;                
             }
 
             FlexNet.ReturnCodes errorCode = (FlexNet.ReturnCodes)NativeLibrary.Init();
