@@ -5,7 +5,7 @@ namespace VALROTOR
 {
     internal class NativeLibrary
     {
-        public const string Name = "VALROTOR_LicenseCheck_Core";
+        public const string Name = CMakeConstants.LicenseCheckLibraryName;
 
         static NativeLibrary()
         {
