@@ -36,10 +36,9 @@ namespace VALROTOR.FlexNet
                         foreach (WeakReference featureWeakRef in new List<WeakReference>(m_featureList))
                         {
                             // Dispose all the features created from this job
-                            if (featureWeakRef.Target != null)
+                            Feature feature = featureWeakRef.Target as Feature;
+                            if (feature != null)
                             {
-                                Feature feature = featureWeakRef.Target as Feature;
-
                                 // Skip if the feature is only a cached information structure
                                 if (!feature.IsInfoOnly)
                                 {
@@ -99,7 +98,7 @@ namespace VALROTOR.FlexNet
         {
             lock (m_featureList)
             {
-                return m_featureList.Any(featureWeakRef => featureWeakRef.Target != null && (featureWeakRef.Target as Feature).IsLicensed);
+                return m_featureList.Any(featureWeakRef => featureWeakRef.Target is Feature feature && feature.IsLicensed);
             }
         }
     }
