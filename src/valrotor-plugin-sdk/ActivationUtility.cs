@@ -12,6 +12,7 @@ namespace VALROTOR
     {
         #region Singleton
         private static ActivationUtility _instance;
+        private static readonly object _instanceLock = new object();
 
         #endregion
 
@@ -68,11 +69,14 @@ namespace VALROTOR
         {
             get
             {
-                if (_instance == null)
+                lock (_instanceLock)
                 {
-                    _instance = new ActivationUtility();
+                    if (_instance == null)
+                    {
+                        _instance = new ActivationUtility();
+                    }
+                    return _instance;
                 }
-                return _instance;
             }
         }
 
