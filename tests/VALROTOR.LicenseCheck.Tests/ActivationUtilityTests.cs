@@ -93,6 +93,14 @@ namespace VALROTOR.Tests
         }
 
         [Fact]
+        public void DisposeAfterCloseHandleDoesNotCloseTheActivationHandleAgain()
+        {
+            CommonLibrary library = CommonLibrary.CreateApplicationLibrary();
+            library.CloseHandle();
+            library.Dispose();
+        }
+
+        [Fact]
         public void LocalActivateAndLocalResetEndInTheRefusalOfTheAsr()
         {
             UseTrustedStorage("fulfillment=FID-1", "trust=7");

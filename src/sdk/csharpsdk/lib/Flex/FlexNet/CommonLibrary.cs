@@ -85,6 +85,7 @@ namespace VALROTOR.FlexNet
         {
             if (VALROTOR_ACT_flxActCommonHandleClose(Handle) != FlexTrue)
                 throw new CloseHandleException("Failed to close activation handle.");
+            Handle = IntPtr.Zero;
         }
 
         public uint GetFRCountFromServerTS(
@@ -202,10 +203,9 @@ namespace VALROTOR.FlexNet
             if (disposed)
                 return;
 
-            // Clean up managed objects
-            if (disposing)
-                if (this.Handle != IntPtr.Zero)
-                    CloseHandle();
+            // Close the native activation handle, from Dispose and from the finalizer
+            if (this.Handle != IntPtr.Zero)
+                CloseHandle();
 
             disposed = true;
         }
